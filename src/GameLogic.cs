@@ -295,6 +295,8 @@ public class GameLogic : MonoBehaviour
 
     void OnSuperSonicRewardedVideoAdReward(int amount)
     {
+        GameManager.Instance.rewardvideo = true;
+        GameManager.Instance.rewardvideoresume = true;
     }
 
 	public void WatchVideo()
