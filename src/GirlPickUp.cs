@@ -41,11 +41,11 @@ public class GirlPickUp : MonoBehaviour
     }
     void OnTriggerExit(Collider col)
     {
-        // Leaving the start zone before pickDone finishes shows a warning and hides the drop-off
-        // point.
+        // Leaving the start zone before pickDone finishes cancels the pending pick-ups, shows a
+        // warning and hides the drop-off point.
         if (col.gameObject.tag == "Start" && !GameManager.Instance.isGirlPickUp)
         {
-            StopCoroutine(pickDone());
+            StopAllCoroutines();
             story.SetActive(true);
             info.text = "You Must PickUp Girl And Drop It.";
             end.gameObject.SetActive(false);
