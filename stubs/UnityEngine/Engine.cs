@@ -13,7 +13,7 @@ namespace UnityEngine
     /// <summary>The engine's loop. Only the host and the tests call its public members.</summary>
     public static class Engine
     {
-        public const float Step = 0.02f;
+        const float Step = 0.02f;
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(Object target, double due)> destroyQueue = new List<(Object, double)>();
         static readonly List<(Collider a, Collider b, bool entered)> contacts = new List<(Collider, Collider, bool)>();

@@ -130,11 +130,9 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            gameObject.SendMessage(methodName, value, options);
 
         internal virtual Component Copy() => (Component)MemberwiseClone();
     }
@@ -171,7 +169,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) =>
             StartCoroutine((IEnumerator)Engine.Methods(GetType(), methodName).First(m => m.GetParameters().Length == 0).Invoke(this, null));
 
-        /// <summary>Stops the coroutine started with this same enumerator object.</summary>
+        /// <summary>Stops the coroutine started with this same enumerator object and no other.</summary>
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine c in coroutines.Where(c => c.routine == routine)) c.stopped = true;
