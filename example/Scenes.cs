@@ -73,7 +73,7 @@ public static class Scenes
             Child(button, "Lock", typeof(Image));
             selection.selectionButtons.Add(button.GetComponent<Button>());
         }
-        Obj("SoomlaFoo", typeof(SoomlaFoo)).GetComponent<SoomlaFoo>().purchaseIDs = AppConstants.productList;
+        Obj("SoomlaFoo", typeof(SoomlaFoo), typeof(AppConstants)).GetComponent<SoomlaFoo>().purchaseIDs = AppConstants.productList;
     }
 
     static void GamePlay()
