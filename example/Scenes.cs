@@ -2,7 +2,6 @@
 // would load them, with each script on an object and its inspector fields filled in. Objects that a
 // scene would show as art are plain placeholders.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
