@@ -116,7 +116,6 @@ namespace UnityEngine
             var (name, build) = SceneManager.scenes[sceneToLoad];
             sceneToLoad = -1;
             objects.ToList().ForEach(DestroyNow);
-            objects.Clear();
             destroyQueue.Clear();
             contacts.Clear();
             Debug.Log("Loaded scene " + name);
