@@ -77,13 +77,10 @@ public class LevelSelection : MonoBehaviour
         GameManager.Instance.selectedMode = 2;
         LevelsCommon(5);
     }
-    /// <summary>
-    /// The button named Level6 loads level 7.
-    /// </summary>
     public void Level6()
     {
         GameManager.Instance.selectedMode = 2;
-        LevelsCommon(7);
+        LevelsCommon(6);
     }
     public void Level7()
     {

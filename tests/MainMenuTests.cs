@@ -72,7 +72,7 @@ public class MainMenuTests : Play
     public void LevelButtonsSetLevelAndMode()
     {
         Do("click MainMenuUI Play", "click levelSelection Level6");
-        Assert.Equal(7, Prefs.Level);
+        Assert.Equal(6, Prefs.Level);
         Assert.Equal(2, Game.selectedMode);
         Game.selectedMode = 1;
         VisitMenu();

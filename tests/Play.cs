@@ -48,13 +48,11 @@ public abstract class Play
     protected static GameManager Game => GameManager.Instance;
     protected static Preferences Prefs => Preferences.Instance;
 
-    /// <summary>Picks the level from the menu (level 6 through level 5's Next) and reads its story
+    /// <summary>Picks the level from the menu and reads its story
     /// (level 2's story button opens the help screen, which resume closes).</summary>
     protected static void StartLevel(int level)
     {
-        Do("click MainMenuUI Play", "click levelSelection Level" + (level == 6 ? 5 : level));
-        if (level == 6) Do("click GameLogic OnNextLevel");
-        Do("click LevelManager btnPress");
+        Do("click MainMenuUI Play", "click levelSelection Level" + level, "click LevelManager btnPress");
         if (level == 2) Do("click GameLogic OnGameResume");
     }
 
