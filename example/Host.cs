@@ -4,6 +4,8 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Host
@@ -42,7 +44,17 @@ public static class Host
             {
                 case "click":
                     GameObject target = GameObject.Find(words[1]) ?? throw new ArgumentException("No active object named " + words[1]);
-                    target.SendMessage(words[2], words.Length > 3 ? (object)Number(words[3]) : null);
+                    // A button that the scene wires to this method takes the click only while it is enabled.
+                    Button button = Engine.objects.Select(o => o.GetComponent<Button>())
+                        .FirstOrDefault(b => b != null && b.onClick.Any(l => ((Component)l.target).gameObject == target && l.method == words[2]));
+                    if (button == null || Usable(button)) target.SendMessage(words[2], words.Length > 3 ? (object)Number(words[3]) : null);
+                    Engine.Frame();
+                    break;
+                case "release":
+                    EventTrigger trigger = Object(words[1]).GetComponent<EventTrigger>() ?? throw new ArgumentException(words[1] + " has no EventTrigger");
+                    if (Usable(trigger))
+                        foreach (var listener in trigger.triggers.Where(e => e.eventID == EventTriggerType.PointerUp).SelectMany(e => e.callback.listeners).ToList())
+                            if (listener.state != UnityEventCallState.Off) ((Component)listener.target).gameObject.SendMessage(listener.method);
                     Engine.Frame();
                     break;
                 case "key":
@@ -72,14 +84,22 @@ public static class Host
                     Console.WriteLine(Show(Object(rest)));
                     break;
                 default:
-                    Console.WriteLine("Unknown command " + words[0] + "; commands: click, key, touch, leave, push, reward, wait, show");
+                    Console.WriteLine("Unknown command " + words[0] + "; commands: click, release, key, touch, leave, push, reward, wait, show");
                     break;
             }
         }
         catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is NullReferenceException)
         {
-            Console.WriteLine(e is ArgumentException ? e.Message : "Usage: click OBJECT METHOD [NUMBER] | key NAME | touch OBJECT OTHER | leave OBJECT OTHER | push OBJECT X Y Z | reward AMOUNT | wait SECONDS | show OBJECT");
+            Console.WriteLine(e is ArgumentException ? e.Message : "Usage: click OBJECT METHOD [NUMBER] | release CONTROL | key NAME | touch OBJECT OTHER | leave OBJECT OTHER | push OBJECT X Y Z | reward AMOUNT | wait SECONDS | show OBJECT");
         }
+    }
+
+    /// <summary>Whether a control takes input, as Unity's event system asks; if not, says so.</summary>
+    static bool Usable(Behaviour control)
+    {
+        bool usable = control.enabled && control.gameObject.activeInHierarchy;
+        if (!usable) Console.WriteLine(control.name + " is disabled");
+        return usable;
     }
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);

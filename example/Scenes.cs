@@ -69,6 +69,7 @@ public static class Scenes
         foreach (int i in Enumerable.Range(1, 10))
         {
             GameObject button = Child(menu.levelSelection, "Level" + i, typeof(Button));
+            button.GetComponent<Button>().onClick.Add((selection, "Level" + i));
             Child(button, "Lock", typeof(Image));
             selection.selectionButtons.Add(button.GetComponent<Button>());
         }
@@ -204,13 +205,13 @@ public static class Scenes
         Obj("wheel", typeof(Rotate));
         At(Obj("lookAtSign", typeof(Lookat)), 0, 0, 50).GetComponent<Lookat>().look = player.transform;
 
-        // The tutorial: the five car controls, then two player controls whose release calls onButtonUp.
+        // The tutorial: the five car controls, then two player controls; their release calls onButtonUp.
         tutorial tutor = Obj("tutorial", typeof(tutorial)).GetComponent<tutorial>();
         tutor.buttons = controls;
         tutor.tutPopups = Many(7, i => Off(Obj("popup" + i, typeof(RectTransform))));
-        foreach (int i in Enumerable.Range(0, 3))
+        foreach (GameObject control in controls.Concat(Many(3, i => Child(dualTouch, "playerControl" + (i - 1), typeof(EventTrigger)))))
         {
-            EventTrigger trigger = Child(dualTouch, "playerControl" + i, typeof(EventTrigger)).GetComponent<EventTrigger>();
+            EventTrigger trigger = control.GetComponent<EventTrigger>();
             EventTrigger.Entry release = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
             release.callback.listeners.Add((tutor, "onButtonUp", UnityEngine.Events.UnityEventCallState.RuntimeOnly));
             trigger.triggers.Add(release);

@@ -13,6 +13,7 @@ public class GamePlayTests : Play
     [Fact]
     public void LevelStartPlacesTheVehicleAndWaitsForTheStory()
     {
+        Prefs.LevelUnlock = 3;
         Do("click MainMenuUI Play", "click levelSelection Level3");
         Assert.True(Shown("Flatbed") && !Shown("Forklift"));
         Assert.Equal(O("spawn3").transform.position, O("Flatbed").transform.position);
@@ -30,6 +31,7 @@ public class GamePlayTests : Play
     [Fact]
     public void LevelTwoStoryButtonOpensHelp()
     {
+        Prefs.LevelUnlock = 2;
         Do("click MainMenuUI Play", "click levelSelection Level2", "click LevelManager btnPress");
         Assert.True(Shown("Forklift") && Shown("helpScreen"));
         Assert.False(Shown("storyDialogue"));
@@ -422,15 +424,19 @@ public class GamePlayTests : Play
         Assert.True(Shown("popup1"));
         Assert.Same(O("control1").transform, O("popup1").transform.parent);
         Assert.Equal(new Vector3(-80, 0, 0), O("popup1").transform.localPosition);
-        Do("click tutorial onButtonUp", "click tutorial onButtonUp", "wait 2");
+        Do("release control2");
+        Assert.True(Shown("popup1"));
+        Do("release control1", "release control1", "wait 2");
         Assert.False(Shown("popup1") || C<EventTrigger>("control1").enabled);
         Assert.True(C<Button>("control2").enabled && Shown("popup2") && !C<Button>("control3").enabled);
         Game.isPlayerEnabled = true;
         Do("click tutorial assignValues", "click tutorial disablePlayerButtons", "wait 2");
         Assert.True(Shown("popup6"));
         Assert.False(C<EventTrigger>("playerControl2").enabled);
-        Do("click tutorial onButtonUp");
+        Do("release playerControl1", "wait 2");
         Assert.False(Shown("popup6"));
-        Assert.Equal(UnityEngine.Events.UnityEventCallState.Off, C<EventTrigger>("playerControl1").triggers[0].callback.listeners[0].state);
+        Assert.True(C<EventTrigger>("playerControl1").enabled && Shown("popup7"));
+        Do("release playerControl1");
+        Assert.True(Shown("popup7"));
     }
 }

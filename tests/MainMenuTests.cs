@@ -48,6 +48,9 @@ public class MainMenuTests : Play
         Assert.Equal(0, O("Level3").transform.FindChild("Lock").GetComponent<UnityEngine.UI.Image>().color.a);
         Assert.False(C<UnityEngine.UI.Button>("Level4").enabled);
         Assert.Equal("lock", O("Level4").transform.FindChild("Lock").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Do("click levelSelection Level4");
+        Assert.Contains("Level4 is disabled", Printed());
+        Assert.True(Shown("levelSelection"));
         Do("click MainMenuUI CloseLevelSelection");
         Assert.True(Shown("mainMenu") && !Shown("levelSelection"));
         Do("click MainMenuUI careerLevelSelection 2");
@@ -71,6 +74,7 @@ public class MainMenuTests : Play
     [Fact]
     public void LevelButtonsSetLevelAndMode()
     {
+        Prefs.LevelUnlock = 8;
         Do("click MainMenuUI Play", "click levelSelection Level6");
         Assert.Equal(6, Prefs.Level);
         Assert.Equal(2, Game.selectedMode);

@@ -48,10 +48,11 @@ public abstract class Play
     protected static GameManager Game => GameManager.Instance;
     protected static Preferences Prefs => Preferences.Instance;
 
-    /// <summary>Picks the level from the menu and reads its story
+    /// <summary>Unlocks the level, picks it from the menu and reads its story
     /// (level 2's story button opens the help screen, which resume closes).</summary>
     protected static void StartLevel(int level)
     {
+        Prefs.LevelUnlock = Math.Max(Prefs.LevelUnlock, level);
         Do("click MainMenuUI Play", "click levelSelection Level" + level, "click LevelManager btnPress");
         if (level == 2) Do("click GameLogic OnGameResume");
     }

@@ -16,7 +16,11 @@ namespace UnityEngine.UI
         public float value;
     }
 
-    public class Button : Behaviour { }
+    public class Button : Behaviour
+    {
+        /// <summary>The persistent click listeners that a scene sets: target and method name.</summary>
+        public readonly List<(Object target, string method)> onClick = new List<(Object, string)>();
+    }
 
     public class Image : Behaviour
     {
