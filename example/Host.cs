@@ -124,6 +124,8 @@ public static class Host
                 Animation a => "clip " + a.clip,
                 Rigidbody r => "velocity " + r.velocity + (r.isKinematic ? " kinematic" : ""),
                 Camera cam => "depth " + cam.depth,
+                RCCCarCamera car => "playerCar " + car.playerCar,
+                bl_MiniMap map => "m_Target " + map.m_Target,
                 AudioSource a => a.isPlaying ? "playing" : "",
                 _ => ""
             };

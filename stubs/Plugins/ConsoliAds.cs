@@ -14,8 +14,18 @@ public class ConsoliAds
     /// <summary>Raised when the ad network reports a rewarded video watched to its end.</summary>
     public event Action<int> OnSuperSonicRewardedVideoAdReward;
 
-    public void ShowBanner() => bannerShown = true;
-    public void HideBanner() => bannerShown = false;
+    public void ShowBanner()
+    {
+        bannerShown = true;
+        Debug.Log("Ads: banner shown");
+    }
+
+    public void HideBanner()
+    {
+        bannerShown = false;
+        Debug.Log("Ads: banner hidden");
+    }
+
     public void ShowSequence(int sequence) => Debug.Log("Ads: sequence " + sequence);
     public void LogScreen(string screen) => Debug.Log("Ads: screen " + screen);
     public string MoreFunURL() => moreFunURL;
