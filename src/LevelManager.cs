@@ -12,7 +12,8 @@ public class LevelManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Level numbers past the list show the last level and no story board.
+        // Level numbers past the list show the last level and no story board, so they are not
+        // frozen.
         if (Preferences.Instance.Level <= Levels.Count)
         {
             storyDialgue.SetActive(true);
@@ -30,6 +31,7 @@ public class LevelManager : MonoBehaviour
         else
         {
             Levels[Levels.Count - 1].gameObject.SetActive(true);
+            return;
         }
 
         // The game stays frozen until a story button sets time back to 1.

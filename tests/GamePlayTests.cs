@@ -52,6 +52,8 @@ public class GamePlayTests : Play
         Assert.Equal((8, "498"), (Prefs.Level, Text("timerText")));
         Do("click GameLogic OnNextLevel", "click GameLogic OnNextLevel");
         Assert.Equal((10, "498"), (Prefs.Level, Text("timerText")));
+        Do("click GameLogic OnNextLevel", "wait 1");
+        Assert.Equal((11, 1f), (Prefs.Level, Time.timeScale));
     }
 
     [Fact]
