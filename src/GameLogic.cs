@@ -14,6 +14,7 @@ public class GameLogic : MonoBehaviour
     public Text winText;
 	public Text timerText;
 	public int levelTime = 200;
+    int levelStartTime;
     bool flagGameOver;
     public GameObject gpSound;
     public Text maxen;
@@ -99,6 +100,7 @@ public class GameLogic : MonoBehaviour
                 getLevelData(flatbed, levelTime);
                 break;
         }
+        levelStartTime = levelTime;
 
        timerText.text = levelTime.ToString ();
         // Only mode 2 counts down; otherwise the remaining-time text is hidden and the health bar
@@ -169,12 +171,14 @@ public class GameLogic : MonoBehaviour
 			
 			StartCoroutine (onrewardresume ());
 		}
-		// A finished reward video resumes play and allows losing again.
+		// A finished reward video resumes play and allows losing again; after a time-out the
+		// countdown starts over from the level's time.
 		if(GameManager.Instance.rewardvideo)
 		{
 			Debug.Log("Video Completed");
 			OnGameResume();
 			flagGameOver = false;
+			if (levelTime <= 0) levelTime = levelStartTime;
 			GameManager.Instance.rewardvideo=false;
 		
 		}

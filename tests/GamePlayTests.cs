@@ -70,6 +70,9 @@ public class GamePlayTests : Play
         Do("wait 0.2");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("Ads: sequence 3", Printed());
+        Do("reward 1", "wait 1");
+        Assert.False(Lost);
+        Assert.Equal("299", Text("timerText"));
     }
 
     [Fact]
