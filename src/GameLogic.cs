@@ -16,6 +16,7 @@ public class GameLogic : MonoBehaviour
 	public int levelTime = 200;
     int levelStartTime;
     bool flagGameOver;
+    bool flagLevelComplete;
     public GameObject gpSound;
     public Text maxen;
     public Text kilene;
@@ -158,13 +159,13 @@ public class GameLogic : MonoBehaviour
             OnGameOver();
         }
         kilene.text =GameManager.Instance.EnemydeadCount.ToString();
-        // While either goal is met, a new completion coroutine starts each frame until the pause
-        // sets timeScale to 0.
-        if (GameManager.Instance.maxEnemies <= GameManager.Instance.EnemydeadCount)
+        // Once either goal is met, flagLevelComplete lets one completion coroutine start; a resume,
+        // which stops it, lets it start again.
+        if (GameManager.Instance.maxEnemies <= GameManager.Instance.EnemydeadCount && !flagLevelComplete)
         {
             StartCoroutine(LateLevelComplete());
         }
-        if (GameManager.Instance.maxEnemies <= GameManager.Instance.rocksCount) {
+        if (GameManager.Instance.maxEnemies <= GameManager.Instance.rocksCount && !flagLevelComplete) {
 			StartCoroutine(LateLevelComplete());	
 		}
 		if(GameManager.Instance.rewardvideoresume){
@@ -185,6 +186,7 @@ public class GameLogic : MonoBehaviour
     }
 
     IEnumerator LateLevelComplete() {
+        flagLevelComplete = true;
         yield return new WaitForSeconds(1f);
         OnLevelComplete();
     }
@@ -236,6 +238,7 @@ public class GameLogic : MonoBehaviour
         miniMap.SetActive(true);
         // Stops pending pauses, so a dialog closed within the pause delay does not freeze time.
         StopAllCoroutines();
+        flagLevelComplete = false;
         gpSound.SetActive(true);
         pausedDial.SetActive(false);
         GameOverDial.SetActive(false);

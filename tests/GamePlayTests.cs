@@ -10,6 +10,14 @@ public class GamePlayTests : Play
     static bool Completed => Shown("LevelCompleteDial");
     static bool Lost => Shown("GameOverDial");
 
+    /// <summary>Completed, and not again: the complete sound, once over, is not restarted.</summary>
+    static bool CompletedOnce()
+    {
+        C<AudioSource>("gameplay_level_complete").Stop();
+        Do("wait 0.1");
+        return Completed && !C<AudioSource>("gameplay_level_complete").isPlaying;
+    }
+
     [Fact]
     public void LevelStartPlacesTheVehicleAndWaitsForTheStory()
     {
@@ -360,8 +368,9 @@ public class GamePlayTests : Play
         Assert.Equal(1, Game.rocksCount);
         Do("wait 0.2");
         Assert.Null(O("rock1"));
-        Do("touch rock2 rockPit", "touch rock3 rockPit", "touch rock4 rockPit", "touch rock5 rockPit", "wait 1.1");
-        Assert.True(Completed);
+        Do("touch rock2 rockPit", "touch rock3 rockPit", "touch rock4 rockPit", "touch rock5 rockPit");
+        Do("click GameLogic OnGamePause", "wait 0.3", "click GameLogic OnGameResume", "wait 1.1");
+        Assert.True(CompletedOnce());
         foreach (string[] fall in new[] { new[] { "4", "cargo4part1", "ground" }, new[] { "3", "crashCar", "rockPit" }, new[] { "3", "Foot", "lightZone" } })
         {
             VisitMenu();
