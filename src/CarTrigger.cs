@@ -8,6 +8,8 @@ public class CarTrigger : MonoBehaviour
     public UnityEngine.UI.Slider playerHealthSlider;
     public float health = 100.0f;
     private bool inPolice;
+    // The one-off zones below act on the first step inside them only.
+    private bool isPlaceReached, isEscaped, isJailOpened;
     public GameObject[] controls;
     public GameObject cam;
 
@@ -32,8 +34,8 @@ public class CarTrigger : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every physics step while overlapping, so each tagged zone below can start its coroutine
-    /// many times over.
+    /// Runs every physics step while overlapping; the Police and van zones start their coroutine on
+    /// each of them.
     /// </summary>
     void OnTriggerStay(Collider collider)
     {
@@ -52,20 +54,24 @@ public class CarTrigger : MonoBehaviour
         {
             winText.SetActive(true);
         }
-        if (collider.gameObject.tag == "BossPlace") {
+        if (collider.gameObject.tag == "BossPlace" && !isPlaceReached) {
+            isPlaceReached = true;
             StartCoroutine(LateLevelResponce());       
         }
-        if (collider.gameObject.tag == "KeyPlace")
+        if (collider.gameObject.tag == "KeyPlace" && !isPlaceReached)
         {
+            isPlaceReached = true;
             StartCoroutine(LateLevelResponce());
         }
-        if (collider.gameObject.tag == "Escape")
+        if (collider.gameObject.tag == "Escape" && !isEscaped)
         {
+            isEscaped = true;
             collider.transform.GetComponent<AudioSource>().Play();
             StartCoroutine(GardsWait());
         }
-        if (collider.gameObject.tag == "Bossjail")
+        if (collider.gameObject.tag == "Bossjail" && !isJailOpened)
         {
+            isJailOpened = true;
             collider.transform.GetChild(0).gameObject.GetComponent<Animator>().enabled = true;
             collider.transform.GetChild(0).gameObject.GetComponent<AudioSource>().Play();
             StartCoroutine(Bosswait());

@@ -247,28 +247,35 @@ public class GamePlayTests : Play
     public void BossFollowsAndEscapeCompletes()
     {
         StartLevel(10);
-        Do("touch Player bossJail", "wait 1");
+        Do("touch Player bossJail");
         Assert.True(C<Animator>("jailDoor").enabled && C<AudioSource>("jailDoor").isPlaying);
+        C<AudioSource>("jailDoor").Stop();
+        Do("wait 1");
+        Assert.False(C<AudioSource>("jailDoor").isPlaying);
         Do("leave Player bossJail", "wait 1.1");
         Assert.Same(O("Player").transform, O("boss").transform.parent);
         Assert.Equal(new Vector3(0, 0, -1), O("boss").transform.localPosition);
         Assert.True(Shown("arroe"));
         Do("touch Player robber");
         Assert.True(Shown("winText"));
-        Do("leave Player robber", "touch Player escape", "leave Player escape", "wait 0.6");
+        Do("leave Player robber", "touch Player escape", "wait 0.6");
         Assert.Equal("run", C<Animator>("guardA").state);
         Do("wait 2.9");
-        Assert.True(Completed);
+        Assert.True(CompletedOnce());
     }
 
     [Fact]
     public void BossAndKeyPlacesComplete()
     {
         StartLevel(10);
-        Do("touch Player keyPlace", "leave Player keyPlace", "wait 1.4");
-        Assert.False(Completed);
-        Do("wait 0.2");
-        Assert.True(Completed);
+        foreach (string place in new[] { "keyPlace", "bossPlace" })
+        {
+            Do("touch Player " + place, "wait 1.4");
+            Assert.False(Completed);
+            Do("wait 0.2");
+            Assert.True(CompletedOnce());
+            Do("click GameLogic OnGameReplay", "click LevelManager btnPress");
+        }
     }
 
     [Fact]
