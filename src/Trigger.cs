@@ -19,12 +19,14 @@ public class Trigger : MonoBehaviour {
 		
 		if(collider.gameObject.tag =="Foot")
 		{
-			// Any tag but Girl plays death and completes the level after 2 seconds.
+			// Any tag but Girl plays death and completes the level after 2 seconds; removing the
+			// collider, as for the Girl, keeps it to once.
 			if(gameObject.tag !="Girl")
 			{
 				
 				
 				print(collider.name);
+				Destroy(gameObject.GetComponent<BoxCollider>());
 				gameObject.GetComponent<Animator>().Play("death");    
 				StartCoroutine("wingamefunction");
 				

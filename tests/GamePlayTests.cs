@@ -238,9 +238,10 @@ public class GamePlayTests : Play
         Assert.Null(C<BoxCollider>("girl"));
         Do("touch target Foot", "wait 1.9");
         Assert.Equal("death", C<Animator>("target").state);
+        Assert.True(C<Animator>("target").GetCurrentAnimatorStateInfo(0).normalizedTime > 1);
         Assert.False(Completed);
         Do("wait 0.2");
-        Assert.True(Completed);
+        Assert.True(CompletedOnce());
     }
 
     [Fact]
