@@ -8,11 +8,14 @@ public class GirlPickUp : MonoBehaviour
     public Transform start;
     public GameObject story;
     public UnityEngine.UI.Text info;
+    // The pick-up and the drop-off each start once, not on every step in their zone.
+    bool isPickingUp, isDropped;
 
     // Use this for initialization
     void Start()
     {
         end.gameObject.SetActive(false);
+        GameManager.Instance.isGirlPickUp = false;
 
     }
 
@@ -28,12 +31,17 @@ public class GirlPickUp : MonoBehaviour
             // Each step in the Start zone scales the speed by 0.9, so after 10 steps about 35%
             // remains.
             gameObject.GetComponent<Rigidbody>().velocity *= 0.9f;
-            StartCoroutine(pickDone());
+            if (!isPickingUp)
+            {
+                isPickingUp = true;
+                StartCoroutine(pickDone());
+            }
             story.SetActive(true);
             info.text = "Stop and Wait For Seconds.";
         }
-        if (col.gameObject.tag == "End")
+        if (col.gameObject.tag == "End" && !isDropped)
         {
+            isDropped = true;
             story.SetActive(true);
             info.text = "Thank You Man";
             StartCoroutine(LateLevelResponce());
@@ -41,11 +49,12 @@ public class GirlPickUp : MonoBehaviour
     }
     void OnTriggerExit(Collider col)
     {
-        // Leaving the start zone before pickDone finishes cancels the pending pick-ups, shows a
+        // Leaving the start zone before pickDone finishes cancels the pending pick-up, shows a
         // warning and hides the drop-off point.
         if (col.gameObject.tag == "Start" && !GameManager.Instance.isGirlPickUp)
         {
             StopAllCoroutines();
+            isPickingUp = false;
             story.SetActive(true);
             info.text = "You Must PickUp Girl And Drop It.";
             end.gameObject.SetActive(false);

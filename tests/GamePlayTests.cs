@@ -290,22 +290,29 @@ public class GamePlayTests : Play
         Assert.False(Shown("girlInCar") || Shown("girlStart"));
         Assert.True(Shown("girlEnd"));
         Assert.Same(O("girlEnd").transform, C<ArrowManageMent>("Arrow").levelTargets[4]);
-        Do("wait 3", "touch PickUpVan girlEnd", "wait 1.9");
+        Do("touch PickUpVan girlEnd", "wait 1.9");
         Assert.Equal(45, O("Arrow").transform.eulerAngles.y, 1);
         Assert.Equal("Thank You Man", Text("girlInfo"));
         Assert.False(Completed);
         Do("wait 0.2");
-        Assert.True(Completed);
+        Assert.True(CompletedOnce());
     }
 
     [Fact]
     public void LeavingTheGirlEarlyCancelsThePickUp()
     {
         StartLevel(5);
-        Do("touch PickUpVan girlStart", "wait 1", "leave PickUpVan girlStart", "wait 3");
-        Assert.Equal("You Must PickUp Girl And Drop It.", Text("girlInfo"));
-        Assert.True(Shown("girlInCar") && Shown("girlStart"));
-        Assert.False(Shown("girlEnd"));
+        for (int run = 0; run < 2; run++)
+        {
+            Do("touch PickUpVan girlStart", "wait 1", "leave PickUpVan girlStart", "wait 3");
+            Assert.Equal("You Must PickUp Girl And Drop It.", Text("girlInfo"));
+            Assert.True(Shown("girlInCar") && Shown("girlStart"));
+            Assert.False(Shown("girlEnd"));
+            // Coming back waits the full 3 s again; after the pick-up, the replayed level starts without her.
+            Do("touch PickUpVan girlStart", "wait 3.1");
+            Assert.False(Shown("girlInCar"));
+            Do("click GameLogic OnGameReplay", "click LevelManager btnPress");
+        }
     }
 
     [Fact]
