@@ -336,7 +336,7 @@ public class GamePlayTests : Play
         Do("click GameLogic OnGameReplay", "click LevelManager btnPress", "touch taxi deliveryZone", "wait 2.9");
         Assert.False(Completed);
         Do("wait 0.2");
-        Assert.True(Completed);
+        Assert.True(CompletedOnce());
     }
 
     [Fact]
