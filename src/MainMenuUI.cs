@@ -157,6 +157,7 @@ public class MainMenuUI : MonoBehaviour {
         thisaudio.Play();
         thisaudio.Play();
         exitDial.SetActive(true);
+        isMainMenuEnable = false;
     }
 
     public void CloseCareerLevel()
