@@ -308,7 +308,7 @@ public class GamePlayTests : Play
             Assert.Equal("You Must PickUp Girl And Drop It.", Text("girlInfo"));
             Assert.True(Shown("girlInCar") && Shown("girlStart"));
             Assert.False(Shown("girlEnd"));
-            // Coming back waits the full 3 s again; after the pick-up, the replayed level starts without her.
+            // Coming back waits the full 3 s again; a replay starts with her not picked up.
             Do("touch PickUpVan girlStart", "wait 3.1");
             Assert.False(Shown("girlInCar"));
             Do("click GameLogic OnGameReplay", "click LevelManager btnPress");
