@@ -17,7 +17,6 @@ public class LevelSelection : MonoBehaviour
         GameManager.Instance.isComeFromLevel6 = false;
         thisaudio = gameObject.GetComponent<AudioSource>();
         pleaseWait.SetActive(false);
-        int score = Preferences.Instance.Score;
         for (int i = 0; i < selectionButtons.Count; i++)
         {
             // The first LevelUnlock buttons are usable with a clear lock image; the rest show the
