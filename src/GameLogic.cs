@@ -219,9 +219,8 @@ public class GameLogic : MonoBehaviour
         {
             nxtBtn.SetActive(false);
         }
-        int tmpLevelNo = Preferences.Instance.LevelUnlock;
         // Unlocks the next level only when the newest unlocked level is beaten, up to level 8.
-        if (Preferences.Instance.Level == tmpLevelNo && Preferences.Instance.Level < 8)
+        if (Preferences.Instance.Level == Preferences.Instance.LevelUnlock && Preferences.Instance.Level < 8)
         {
             Preferences.Instance.LevelUnlock++;
         }
