@@ -5,7 +5,7 @@ public class charterscript1 : MonoBehaviour
 	CharacterController cc;
 	Transform my ;
 	public GameObject prefab;
-	bool isTrue;
+	bool isRunOver;
 
 	RaycastHit hit;
 	void Start()
@@ -65,13 +65,13 @@ public class charterscript1 : MonoBehaviour
 	
 	void OnTriggerEnter(Collider collider)
 	{
-		// Only the player's current car counts. isTrue blocks a second spawn if more triggers
+		// Only the player's current car counts. isRunOver blocks a second spawn if more triggers
 		// arrive before the deferred Destroy.
-		if(collider.gameObject.tag =="Car"&&isTrue==false&&collider.gameObject == GameManager.Instance.currentCar)
+		if(collider.gameObject.tag =="Car"&&isRunOver==false&&collider.gameObject == GameManager.Instance.currentCar)
 		{
 
 			Debug.Log("Car Collides !");
-			isTrue=true;
+			isRunOver=true;
 			Destroy(gameObject);
 			// Destroy takes effect at the end of the frame, so the position is still valid here.
 			Instantiate(prefab,gameObject.transform.position,Quaternion.Euler(0f,0f,0f));
